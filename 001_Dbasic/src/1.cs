@@ -87,10 +87,10 @@ timeFormat = "HH:mm";
 tdRunning = System.Threading.Thread.CurrentThread;
 b4pdir = CPath.GetDirectoryName(Assembly.GetExecutingAssembly().GetName().CodeBase);
 cPPC = "true";
-// CodeBase comes back as a "file:\" URI on the device. The six-character prefix is stripped to get
-// a usable directory for the image files.
-if (b4pdir.StartsWith("file:\\")) {
-	b4pdir = b4pdir.Remove(0,6);
+// CodeBase comes back as a "file:\" URI on the device, and as "file:/dir" under Mono. The prefix is
+// stripped to get a usable directory for the image files.
+if (b4pdir.StartsWith("file:\\") || b4pdir.StartsWith("file:/")) {
+	b4pdir = b4pdir.Remove(0,b4pdir[5] == '/' ? 5 : 6);
 	if (System.Environment.OSVersion.Platform != PlatformID.WinCE) cPPC = "false";
 }
 var__main_args = args;
@@ -549,6 +549,8 @@ string var__local_androidchild = "";
 
 string var__local_androidboot = "";
 
+var__main_androidcheck = "0";
+
 __main_reg.RootKey(2147483649U);
 
 var__local_storagemode = (__main_reg.GetInt(var__main_key, "StorageBootMode")).ToString(b4p.cul);
@@ -572,8 +574,6 @@ if (LCompareEqual(var__local_androidchild, "1")) {
 // "\\", b4pdir is effectively ignored and the result is "\<Folder>\haret.exe" under the device
 // root.
 if ((System.IO.File.Exists(CPath.Combine(b4pdir, ((("\\" + var__local_storagedrive) + "\\Android") + "\\haret.exe")))).ToString(b4p.cul).ToLower(b4p.cul) == "true") {
-// var__main_androidcheck is only ever set to "1", never reset. Once the loader has been found, a
-// later failed check still takes the enable branch for the rest of the session.
 var__main_androidcheck = "1";
 }
 }

@@ -388,7 +388,7 @@ namespace Microsoft.WelcomeCenter
             finally { if (g != null) ((IDisposable)g).Dispose(); }
 	        // Important: all painting to Buffer is finished. Now it needs to be written
 	        // to the actual window client rect, using top-most Graphics object, e
-	        e.Graphics.DrawImage(Buffer, Bounds.X, Bounds.Y); // blt it back
+	        e.Graphics.DrawImage(Buffer, 0, 0); // blt it back to the client origin
         }
 
         // Replaces the items with the entries of the tutorial list.

@@ -242,12 +242,13 @@ namespace Microsoft.WelcomeCenter
 
         /// <summary>
         /// The buffer must be rebuilt before the scrollbar so painting triggered by scrollbar
-        /// changes draws at the new size.
+        /// changes draws at the new size. An empty list leaves the scrollbar alone: its Maximum
+        /// of -1 would drag Minimum and Value down to -1 for good.
         /// </summary>
         protected override void OnResize(EventArgs e)
         {
             CreateBuffer();
-            ReinitScrollBar();
+            if (Items.Count > 0) ReinitScrollBar();
         }
 
         protected void ReinitScrollBar()
