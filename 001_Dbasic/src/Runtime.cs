@@ -3,7 +3,6 @@ using System.Collections;
 using System.Diagnostics;
 using System.Drawing;
 using System.IO;
-using System.Reflection;
 using System.Windows.Forms;
 
 namespace Dbasic {
@@ -30,9 +29,7 @@ public class CEnhancedObject {
 	}
 }
 public class Other {
-	b4p b4p;
 	public Other(b4p b4p) {
-		this.b4p = b4p;
 	}
 	/// <summary>
 	/// Read through a FileStream, so backslash paths work under MONO_IOMAP; the copy lets the file go.
@@ -114,7 +111,7 @@ public class CEnhancedImage : PictureBox {
 		set { Image = value; }
 	}
 	public string MyImageMode {
-		get { return SizeMode.ToString(); }
+		get { return SizeMode == PictureBoxSizeMode.CenterImage ? "cCenterImage" : ""; }
 		set { SizeMode = value == "cCenterImage" ? PictureBoxSizeMode.CenterImage : PictureBoxSizeMode.Normal; }
 	}
 	public void AddEvents() {
