@@ -396,6 +396,30 @@ public class DbasicTests : IDisposable
         Assert.Empty(program.htControls);
     }
 
+    [Fact]
+    public void NoOnAnErrorBoxAtStartQuits()
+    {
+        Microsoft.Win32.Registry.CurrentUser.OpenSubKey("Software\\CyvoVik\\DualBOOT", true).DeleteValue("FastBootEnabled");
+        int boxes = 0;
+        // Answers No to every box; the main form is left alone.
+        System.Windows.Forms.Timer answer = new System.Windows.Forms.Timer();
+        answer.Interval = 50;
+        answer.Tick += delegate
+        {
+            if (Application.OpenForms.Count == 0) return;
+            Form box = Application.OpenForms[Application.OpenForms.Count - 1];
+            if (box is CEnhancedForm || box.DialogResult != DialogResult.None) return;
+            boxes++;
+            box.DialogResult = DialogResult.No;
+        };
+        answer.Start();
+        b4p program = new b4p(new string[0]);
+        answer.Dispose();
+        Assert.True(program.quitFlag);
+        Assert.Empty(program.htControls);
+        Assert.Equal(1, boxes);
+    }
+
     [Theory]
     [InlineData(1, 1, "card", "Android")]
     [InlineData(1, 0, "card", "")]

@@ -86,6 +86,7 @@ public class CEnhancedForm : Form {
 	public void show() {
 		if (b4p.mainForm == null) b4p.mainForm = this;
 		b4p.shownForm = this;
+		Show();
 	}
 }
 public class CEnhancedLabel : Label {
