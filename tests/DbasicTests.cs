@@ -323,6 +323,24 @@ public class DbasicTests : IDisposable
     }
 
     [Fact]
+    public void CountdownStopsWhenTheLoaderGoes()
+    {
+        Settings(1, 1, 1);
+        string loader = Loader(Path.Combine(card, "Android"));
+        Run(delegate(b4p p)
+        {
+            File.Delete(loader);
+            Tick(p);
+            Assert.Equal("Android missing", Status(p));
+            Assert.False(AndroidEnabled(p));
+            Assert.Equal(0, Get("AutoBootAndroid"));
+            Assert.False(Control<CEnhancedTimer>(p, "timer1").Enabled);
+            Assert.False(Control<Control>(p, "imageprogress").Visible);
+            Assert.False(p.quitFlag);
+        });
+    }
+
+    [Fact]
     public void ProgressImagesCountDownFromTen()
     {
         Settings(1, 0, 0);

@@ -33,9 +33,13 @@ public class WelcomeCenterTests
         return ((Font)typeof(CustomList).GetField("textFont", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(list)).Size;
     }
 
+    // As the message loop hands a key to the list: one that the form takes as a dialog key never
+    // reaches OnKeyDown.
     static void Key(CustomList list, Keys key)
     {
-        typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(key) });
+        Message message = Message.Create(list.Handle, 0x100, (IntPtr)key, IntPtr.Zero);
+        if (!list.PreProcessMessage(ref message))
+            typeof(Control).GetMethod("OnKeyDown", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(list, new object[] { new KeyEventArgs(key) });
     }
 
     static Color Painted(CustomList list, int x, int y)
@@ -79,16 +83,22 @@ public class WelcomeCenterTests
     public void ClicksAndArrowKeysSelect()
     {
         CustomList list = ExampleList();
-        Assert.True(list.HandleClick(10, 48 * 2 + 5));
-        Assert.Equal(2, list.SelectedIndex);
-        for (int i = 0; i < 10; i++)
-            Key(list, Keys.Down);
-        Assert.Equal(6, list.SelectedIndex);
-        Assert.Equal(new int[] { 2, 7 }, list.VisibleItems);
-        for (int i = 0; i < 10; i++)
-            Key(list, Keys.Up);
-        Assert.Equal(0, list.SelectedIndex);
-        Assert.Equal(new int[] { 0, 5 }, list.VisibleItems);
+        // Shown, with the list focused, so that the form takes any dialog key.
+        using (Form form = list.FindForm())
+        {
+            form.Show();
+            list.Focus();
+            Assert.True(list.HandleClick(10, 48 * 2 + 5));
+            Assert.Equal(2, list.SelectedIndex);
+            for (int i = 0; i < 10; i++)
+                Key(list, Keys.Down);
+            Assert.Equal(6, list.SelectedIndex);
+            Assert.Equal(new int[] { 2, 7 }, list.VisibleItems);
+            for (int i = 0; i < 10; i++)
+                Key(list, Keys.Up);
+            Assert.Equal(0, list.SelectedIndex);
+            Assert.Equal(new int[] { 0, 5 }, list.VisibleItems);
+        }
     }
 
     [Fact]
@@ -124,6 +134,21 @@ public class WelcomeCenterTests
         Assert.NotEqual(Color.Red.ToArgb(), Painted(list, 1, 48 * 2 + 10).ToArgb());
         list.StopDrawing = false;
         Assert.Equal(Color.Red.ToArgb(), Painted(list, 1, 48 * 2 + 10).ToArgb());
+    }
+
+    [Fact]
+    public void ResizesDownToNothing()
+    {
+        CustomList list = List(280, "Mail", "Music", "Photos");
+        list.SelectedIndex = 2;
+        FieldInfo buffer = typeof(OwnerDrawnList).GetField("buffer", BindingFlags.NonPublic | BindingFlags.Instance);
+        Bitmap old = (Bitmap)buffer.GetValue(list);
+        list.Width = 40;
+        Assert.Equal(1, FontSize(list));
+        Assert.Throws<ArgumentException>(() => old.Width);
+        list.Size = Size.Empty;
+        list.Size = new Size(280, 260);
+        Assert.Equal(SystemColors.Highlight.ToArgb(), Painted(list, 1, 48 * 2 + 10).ToArgb());
     }
 
     [Fact]

@@ -595,12 +595,13 @@ else {
 // This repeats the negation of the test above, so it is always true at this point.
 if (LCompareEqual(var__main_androidcheck, "1")==false) {
 
-  __main_disableandroidboot();
-
-
+  // The stored default is read before the disable routine selects Windows and writes 0.
   __main_reg.RootKey(2147483649U);
 
   var__local_androidboot = (__main_reg.GetInt(var__main_key, "AutoBootAndroid")).ToString(b4p.cul);
+
+  __main_disableandroidboot();
+
 
 // Only a stored Android default is cleared, so a Windows default is never written again here.
 if (LCompareEqual(var__local_androidboot, "1")) {

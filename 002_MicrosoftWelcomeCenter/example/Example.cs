@@ -32,7 +32,6 @@ namespace Microsoft.WelcomeCenter
                 list.Images.Images.Add(icon);
             }
             list.MouseDown += new MouseEventHandler(HandleMouseDown);
-            list.PreviewKeyDown += new PreviewKeyDownEventHandler(HandlePreviewKeyDown);
             Controls.Add(list);
 
             TutorialList tutorials = new TutorialList();
@@ -47,15 +46,6 @@ namespace Microsoft.WelcomeCenter
         {
             list.Focus();
             list.HandleClick(e.X, e.Y);
-        }
-
-        /// <summary>
-        /// On the desktop the arrow keys would move the focus; they go to the list's OnKeyDown instead.
-        /// </summary>
-        private void HandlePreviewKeyDown(object sender, PreviewKeyDownEventArgs e)
-        {
-            if (e.KeyCode == Keys.Up || e.KeyCode == Keys.Down)
-                e.IsInputKey = true;
         }
 
         [STAThread]

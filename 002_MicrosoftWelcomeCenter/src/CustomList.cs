@@ -104,15 +104,16 @@ namespace Microsoft.WelcomeCenter
             // get the font size first
             textFont.Dispose();
             textFont = GetTestFont();
-            SizeF strSize = Graphics.FromImage(this.Buffer).MeasureString(TALL_STRING, textFont);
+            Graphics g = Graphics.FromImage(this.Buffer);
+            SizeF strSize = g.MeasureString(TALL_STRING, textFont);
             fontHeight = (Int32)strSize.Height;
             
             foreach (ListItem item in Items)
             {
-				SizeF sizeshort = Graphics.FromImage(this.Buffer).MeasureString(item.Title, textFont);
+				SizeF sizeshort = g.MeasureString(item.Title, textFont);
                 Int32 strCurrLength = (Int32)sizeshort.Width;
 
-                SizeF sheight = (Graphics.FromImage(this.Buffer)).MeasureString(item.Title, textFont);
+                SizeF sheight = g.MeasureString(item.Title, textFont);
                 Int32 fontHeightSingle = (Int32)sheight.Height;
 
                 if (fontHeightSingle > fontHeight)
@@ -147,7 +148,7 @@ namespace Microsoft.WelcomeCenter
                     // the widest wrapped line.
                     string split = GetLongestHalf(item.Title);
 
-                    SizeF splitStrSize = Graphics.FromImage(this.Buffer).MeasureString(split, textFont);
+                    SizeF splitStrSize = g.MeasureString(split, textFont);
                     Int32 strCurrLength = (Int32)splitStrSize.Width;
 
                     if (strCurrLength > longestStringLength)
@@ -161,7 +162,8 @@ namespace Microsoft.WelcomeCenter
             }
 
             // The width computed here is never read afterwards; only textHeight is kept.
-            longestStringLength = (Int32)Graphics.FromImage(this.Buffer).MeasureString(longestString, textFont).Width;
+            longestStringLength = (Int32)g.MeasureString(longestString, textFont).Width;
+            g.Dispose();
             textHeight = fontHeight;
         }
 
@@ -187,6 +189,7 @@ namespace Microsoft.WelcomeCenter
             int fontHeight = 0;
             int longStrLength = 0;
             int fontScalar = 0;
+            Graphics g = Graphics.FromImage(this.Buffer);
 
             // Grows the size one point at a time until the text is too wide or too tall, then
             // steps back one size.
@@ -200,19 +203,19 @@ namespace Microsoft.WelcomeCenter
 
                 // Both limits are checked against the same font, so the result satisfies whichever
                 // is tighter.
-                SizeF strSize = (Graphics.FromImage(this.Buffer)).MeasureString(longStr, textFont);
+                SizeF strSize = g.MeasureString(longStr, textFont);
                 longStrLength = (Int32)strSize.Width;
 
-                SizeF strHeight = (Graphics.FromImage(this.Buffer)).MeasureString(tallStr, textFont);
+                SizeF strHeight = g.MeasureString(tallStr, textFont);
                 fontHeight = (Int32)strHeight.Height;
             } while (longStrLength < maxLength && fontHeight < maxHeight);
 
             textFont.Dispose();
-            // One size below the first failing size; if size 1 already fails, this asks for size
-            // 0.
-            textFont = new Font(Font.Name, fontScalar - 1, fontStyle);
+            // One size below the first failing size; if size 1 already fails, size 1 is kept.
+            textFont = new Font(Font.Name, Math.Max(fontScalar - 1, 1), fontStyle);
 
-            fontHeight = (Int32)(Graphics.FromImage(this.Buffer)).MeasureString(tallStr, textFont).Height;
+            fontHeight = (Int32)g.MeasureString(tallStr, textFont).Height;
+            g.Dispose();
             return fontHeight;
         }
 
@@ -278,6 +281,7 @@ namespace Microsoft.WelcomeCenter
             set 
             {
                 base.BackColor = value;
+                BACK_BRUSH.Dispose();
                 BACK_BRUSH = new SolidBrush(base.BackColor);
             }
         }
@@ -385,7 +389,7 @@ namespace Microsoft.WelcomeCenter
                         y += ItemHeight;
                 }
 	        } 
-            finally { if (g != null) ((IDisposable)g).Dispose(); }
+            finally { if (g != null) ((IDisposable)g).Dispose(); imgAttrs.Dispose(); }
 	        // Important: all painting to Buffer is finished. Now it needs to be written
 	        // to the actual window client rect, using top-most Graphics object, e
 	        e.Graphics.DrawImage(Buffer, 0, 0); // blt it back to the client origin

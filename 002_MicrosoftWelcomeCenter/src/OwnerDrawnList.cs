@@ -39,7 +39,7 @@ namespace Microsoft.WelcomeCenter
         private List<ListItem> items;
         /// <summary>
         /// -1 until a subclass sets a real height; ReinitScrollBar divides by it, so a resize
-        /// before that gives a negative page size.
+        /// before that gives a page of one row.
         /// </summary>
         private int itemHeight = -1;
 
@@ -79,7 +79,7 @@ namespace Microsoft.WelcomeCenter
         protected Bitmap Buffer
         {
             // Created on first use and recreated on every resize, so its size follows the
-            // control's.
+            // control's, at least one pixel each way.
             get { if (buffer == null) CreateBuffer(); return buffer; }
         }
 
@@ -179,7 +179,8 @@ namespace Microsoft.WelcomeCenter
 
         private void CreateBuffer()
         {
-            buffer = new Bitmap(Width, Height);
+            if (buffer != null) buffer.Dispose();
+            buffer = new Bitmap(Math.Max(Width, 1), Math.Max(Height, 1));
         }
 
         /// <summary>
@@ -241,6 +242,16 @@ namespace Microsoft.WelcomeCenter
         }
 
         /// <summary>
+        /// The up and down keys move the selection, so they come to OnKeyDown instead of moving the focus.
+        /// </summary>
+        protected override bool IsInputKey(Keys keyData)
+        {
+            if (keyData == Keys.Up || keyData == Keys.Down)
+                return true;
+            return base.IsInputKey(keyData);
+        }
+
+        /// <summary>
         /// The buffer must be rebuilt before the scrollbar so painting triggered by scrollbar
         /// changes draws at the new size. An empty list leaves the scrollbar alone: its Maximum
         /// of -1 would drag Minimum and Value down to -1 for good.
@@ -249,6 +260,7 @@ namespace Microsoft.WelcomeCenter
         {
             CreateBuffer();
             if (Items.Count > 0) ReinitScrollBar();
+            base.OnResize(e);
         }
 
         protected void ReinitScrollBar()
@@ -257,7 +269,8 @@ namespace Microsoft.WelcomeCenter
 
             // # of visible items will never change
             // So the scroll amount for the pgup/pgdown never changes 
-            itemsInList = ClientSize.Height / ItemHeight;
+            // At least one row, even when none fits, or EnsureVisible would scroll past the end
+            itemsInList = Math.Max(ClientSize.Height / ItemHeight, 1);
        
             ScrollBar.Bounds = new Rectangle(ClientSize.Width - ScrollBar.Width, 0, ScrollBar.Width, ClientSize.Height);
 
