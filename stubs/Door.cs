@@ -1,4 +1,4 @@
-// Stand-in for the Door library that 1.cs calls: only the members it calls, written from its callers.
+// Stand-in for the Door library that b4p.cs calls: only the members it calls, written from its callers.
 using System.ComponentModel;
 using System.Windows.Forms;
 

@@ -1,4 +1,4 @@
-// Stand-in for the Registry library that 1.cs calls: only the members it calls, written from its
+// Stand-in for the Registry library that b4p.cs calls: only the members it calls, written from its
 // callers, on Microsoft.Win32.Registry (which Mono keeps in files).
 using Microsoft.Win32;
 
