@@ -221,10 +221,6 @@ try {
 /// </summary>
 string __main_bootandroid() {
 try {
-string var_local_var_local_keysdmemory = "";
-var_local_var_local_keysdmemory = var__main_keysdmemory;
-string var_local_var_local_keynand = "";
-var_local_var_local_keynand = var__main_keynand;
 string var__local_storagedrive = "";
 
 string var__local_storagemode = "";
@@ -232,7 +228,7 @@ string var__local_storagemode = "";
 string var__local_androidchild = "";
 
  // The timer is stopped first, so a tick cannot start a second boot while this one runs.
- __main_timer1.Enabled = bool.Parse("false".ToLower(b4p.cul));
+ __main_timer1.Enabled = false;
 
  __main_labelstatus.Text = "Booting Android";
 
@@ -240,28 +236,28 @@ string var__local_androidchild = "";
 // under 2147483650U. The root has to be switched back and forth before each group of reads.
 __main_reg.RootKey(2147483649U);
 
-var__local_storagemode = (__main_reg.GetInt(var__main_key, "StorageBootMode")).ToString(b4p.cul);
+var__local_storagemode = __main_reg.GetInt(var__main_key, "StorageBootMode").ToString(b4p.cul);
 
-var__local_androidchild = (__main_reg.GetInt(var__main_key, "AndroidBootFolder")).ToString(b4p.cul);
+var__local_androidchild = __main_reg.GetInt(var__main_key, "AndroidBootFolder").ToString(b4p.cul);
 
 __main_reg.RootKey(2147483650U);
 
 if (LCompareEqual(var__local_storagemode, "1")) {
 
-   var__local_storagedrive = __main_reg.GetString(var_local_var_local_keysdmemory, "Folder");
+   var__local_storagedrive = __main_reg.GetString(var__main_keysdmemory, "Folder");
 }
 else { 
 
-   var__local_storagedrive = __main_reg.GetString(var_local_var_local_keynand, "Folder");
+   var__local_storagedrive = __main_reg.GetString(var__main_keynand, "Folder");
 }
 
 if (LCompareEqual(var__local_androidchild, "1")) {
 
-   Other.Shell((("\\" + var__local_storagedrive) + "\\Android\\haret.exe"), "");
+   Other.Shell("\\" + var__local_storagedrive + "\\Android\\haret.exe", "");
 }
 else { 
 
-   Other.Shell((("\\" + var__local_storagedrive) + "\\haret.exe"), "");
+   Other.Shell("\\" + var__local_storagedrive + "\\haret.exe", "");
 }
 
 // The one-second pause gives the launched process time to start before TopMost is dropped and the
@@ -281,15 +277,15 @@ System.Threading.Thread.Sleep(1000);
 /// </summary>
 string __main_disableandroidboot() {
 try {
- __main_btnbootandroid.Enabled = bool.Parse("false".ToLower(b4p.cul));
+ __main_btnbootandroid.Enabled = false;
 
- __main_btnautoandroid.Enabled = bool.Parse("false".ToLower(b4p.cul));
+ __main_btnautoandroid.Enabled = false;
 
- __main_imgradioandroid.Enabled = bool.Parse("false".ToLower(b4p.cul));
+ __main_imgradioandroid.Enabled = false;
 
- __main_imgradioandroid.Visible = bool.Parse("false".ToLower(b4p.cul));
+ __main_imgradioandroid.Visible = false;
 
- __main_imgandroiddisable.Visible = bool.Parse("true".ToLower(b4p.cul));
+ __main_imgandroiddisable.Visible = true;
 
  __main_radiowindowsenable();
 
@@ -323,7 +319,7 @@ string var__local_autoboot = "";
 
 __main_reg.RootKey(2147483649U);
 
-var__local_autoboot = (__main_reg.GetInt(var__main_key, "AutoBootEnabled")).ToString(b4p.cul);
+var__local_autoboot = __main_reg.GetInt(var__main_key, "AutoBootEnabled").ToString(b4p.cul);
 
 if (LCompareEqual(var__local_autoboot, "1")) {
 
@@ -331,9 +327,9 @@ if (LCompareEqual(var__local_autoboot, "1")) {
 
   __main_reg.SetDWordValue(var__main_key, "AutoBootEnabled", 0);
 
-  __main_timer1.Enabled = bool.Parse("false".ToLower(b4p.cul));
+  __main_timer1.Enabled = false;
 
-  __main_imageprogress.Visible = bool.Parse("false".ToLower(b4p.cul));
+  __main_imageprogress.Visible = false;
 
 
   __main_labelstatus.Text = "";
@@ -380,15 +376,15 @@ __main_reg.SetDWordValue(var__main_key, "AutoBootAndroid", 0);
 /// </summary>
 string __main_enableandroidboot() {
 try {
- __main_btnbootandroid.Enabled = bool.Parse("true".ToLower(b4p.cul));
+ __main_btnbootandroid.Enabled = true;
 
- __main_btnautoandroid.Enabled = bool.Parse("true".ToLower(b4p.cul));
+ __main_btnautoandroid.Enabled = true;
 
- __main_imgradioandroid.Enabled = bool.Parse("true".ToLower(b4p.cul));
+ __main_imgradioandroid.Enabled = true;
 
- __main_imgradioandroid.Visible = bool.Parse("true".ToLower(b4p.cul));
+ __main_imgradioandroid.Visible = true;
 
- __main_imgandroiddisable.Visible = bool.Parse("false".ToLower(b4p.cul));
+ __main_imgandroiddisable.Visible = false;
 
 if (RCompareEqual(__main_labelstatus.Text, "Android missing")) {
 
@@ -439,7 +435,7 @@ CEnhancedObject.htShemotAzamim[__main_formlib1] = "__main_formlib1";
  __main_formdualboot.show();
 
 if (htControls["__main_ofrm"] != null) CEnhancedObject.htShemotAzamim.Remove(htControls["__main_ofrm"]);
-__main_ofrm = new Door.Object(bool.Parse("false".ToLower(b4p.cul)));
+__main_ofrm = new Door.Object(false);
 htControls["__main_ofrm"] = __main_ofrm;
 CEnhancedObject.htShemotAzamim[__main_ofrm] = "__main_ofrm";
 
@@ -454,11 +450,11 @@ CEnhancedObject.htShemotAzamim[__main_reg] = "__main_reg";
 
 __main_reg.RootKey(2147483649U);
 
-var__local_autoboot = (__main_reg.GetInt(var__main_key, "AutoBootEnabled")).ToString(b4p.cul);
+var__local_autoboot = __main_reg.GetInt(var__main_key, "AutoBootEnabled").ToString(b4p.cul);
 
-var__local_fastboot = (__main_reg.GetInt(var__main_key, "FastBootEnabled")).ToString(b4p.cul);
+var__local_fastboot = __main_reg.GetInt(var__main_key, "FastBootEnabled").ToString(b4p.cul);
 
-var__local_androidboot = (__main_reg.GetInt(var__main_key, "AutoBootAndroid")).ToString(b4p.cul);
+var__local_androidboot = __main_reg.GetInt(var__main_key, "AutoBootAndroid").ToString(b4p.cul);
 
 if (LCompareEqual(var__local_fastboot, "1")) {
 
@@ -502,21 +498,21 @@ if (LCompareEqual(var__local_autoboot, "1")) {
 
   __main_timer1.Interval = 1000;
 
-  __main_timer1.Enabled = bool.Parse("true".ToLower(b4p.cul));
+  __main_timer1.Enabled = true;
 
   // At start the count is either "10" or "3". Only "3" gets the extra "0" so the name reads
   // "runcc_progress-03.bmp". The else branch gives "runcc_progress-10.bmp", because 10 is already
   // two digits.
   if (LCompareEqual(var__main_n, "3")) {
 
-   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(((b4pdir + "\\runcc_progress-0") + var__main_n) + ".bmp");
+   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_n + ".bmp");
 }
 else { 
 
-   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(((b4pdir + "\\runcc_progress-") + var__main_n) + ".bmp");
+   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-" + var__main_n + ".bmp");
 }
 
-  __main_imageprogress.Visible = bool.Parse("true".ToLower(b4p.cul));
+  __main_imageprogress.Visible = true;
 }
 else { 
 
@@ -537,10 +533,6 @@ else {
 /// </summary>
 string __main_androidexistcheck(string var__main_launch) {
 try {
-string var_local_var_local_keysdmemory = "";
-var_local_var_local_keysdmemory = var__main_keysdmemory;
-string var_local_var_local_keynand = "";
-var_local_var_local_keynand = var__main_keynand;
 string var__local_storagedrive = "";
 
 string var__local_storagemode = "";
@@ -553,19 +545,19 @@ var__main_androidcheck = "0";
 
 __main_reg.RootKey(2147483649U);
 
-var__local_storagemode = (__main_reg.GetInt(var__main_key, "StorageBootMode")).ToString(b4p.cul);
+var__local_storagemode = __main_reg.GetInt(var__main_key, "StorageBootMode").ToString(b4p.cul);
 
-var__local_androidchild = (__main_reg.GetInt(var__main_key, "AndroidBootFolder")).ToString(b4p.cul);
+var__local_androidchild = __main_reg.GetInt(var__main_key, "AndroidBootFolder").ToString(b4p.cul);
 
 __main_reg.RootKey(2147483650U);
 
 if (LCompareEqual(var__local_storagemode, "1")) {
 
-   var__local_storagedrive = __main_reg.GetString(var_local_var_local_keysdmemory, "Folder");
+   var__local_storagedrive = __main_reg.GetString(var__main_keysdmemory, "Folder");
 }
 else { 
 
-   var__local_storagedrive = __main_reg.GetString(var_local_var_local_keynand, "Folder");
+   var__local_storagedrive = __main_reg.GetString(var__main_keynand, "Folder");
 }
 
 if (LCompareEqual(var__local_androidchild, "1")) {
@@ -573,13 +565,13 @@ if (LCompareEqual(var__local_androidchild, "1")) {
 // CPath.Combine returns the second path when that path is rooted. Since the built path starts with
 // "\\", b4pdir is effectively ignored and the result is "\<Folder>\haret.exe" under the device
 // root.
-if ((System.IO.File.Exists(CPath.Combine(b4pdir, ((("\\" + var__local_storagedrive) + "\\Android") + "\\haret.exe")))).ToString(b4p.cul).ToLower(b4p.cul) == "true") {
+if (System.IO.File.Exists(CPath.Combine(b4pdir, "\\" + var__local_storagedrive + "\\Android\\haret.exe"))) {
 var__main_androidcheck = "1";
 }
 }
 else { 
 
-if ((System.IO.File.Exists(CPath.Combine(b4pdir, ((("\\" + var__local_storagedrive) + "\\") + "haret.exe")))).ToString(b4p.cul).ToLower(b4p.cul) == "true") {
+if (System.IO.File.Exists(CPath.Combine(b4pdir, "\\" + var__local_storagedrive + "\\haret.exe"))) {
 var__main_androidcheck = "1";
 }
 }
@@ -598,7 +590,7 @@ if (LCompareEqual(var__main_androidcheck, "1")==false) {
   // The stored default is read before the disable routine selects Windows and writes 0.
   __main_reg.RootKey(2147483649U);
 
-  var__local_androidboot = (__main_reg.GetInt(var__main_key, "AutoBootAndroid")).ToString(b4p.cul);
+  var__local_androidboot = __main_reg.GetInt(var__main_key, "AutoBootAndroid").ToString(b4p.cul);
 
   __main_disableandroidboot();
 
@@ -610,9 +602,9 @@ if (LCompareEqual(var__local_androidboot, "1")) {
 
 if (LCompareEqual(var__main_launch, "1")==false) {
 
-    __main_timer1.Enabled = bool.Parse("false".ToLower(b4p.cul));
+    __main_timer1.Enabled = false;
 
-    __main_imageprogress.Visible = bool.Parse("false".ToLower(b4p.cul));
+    __main_imageprogress.Visible = false;
 }
 
 }
@@ -639,9 +631,9 @@ string var__local_autoboot = "";
 
 __main_reg.RootKey(2147483649U);
 
-var__local_autoboot = (__main_reg.GetInt(var__main_key, "AutoBootEnabled")).ToString(b4p.cul);
+var__local_autoboot = __main_reg.GetInt(var__main_key, "AutoBootEnabled").ToString(b4p.cul);
 
-var__local_fastboot = (__main_reg.GetInt(var__main_key, "FastBootEnabled")).ToString(b4p.cul);
+var__local_fastboot = __main_reg.GetInt(var__main_key, "FastBootEnabled").ToString(b4p.cul);
 
 if (LCompareEqual(var__local_fastboot, "1")) {
 
@@ -650,9 +642,9 @@ if (LCompareEqual(var__local_fastboot, "1")) {
   __main_reg.SetDWordValue(var__main_key, "FastBootEnabled", 0);
 
   // Turning fast boot off stops any running countdown rather than resetting it to 10.
-  __main_timer1.Enabled = bool.Parse("false".ToLower(b4p.cul));
+  __main_timer1.Enabled = false;
 
-  __main_imageprogress.Visible = bool.Parse("false".ToLower(b4p.cul));
+  __main_imageprogress.Visible = false;
 
 
   __main_labelstatus.Text = "";
@@ -696,7 +688,7 @@ string var__local_androidboot = "";
 
 // The countdown value is held as a string; an empty value counts as 0, so one tick from empty
 // yields "-1", which never matches "0", and the countdown never fires.
-var__main_n = (((var__main_n)==""?0:Double.Parse(var__main_n, b4p.cul))-1).ToString(b4p.cul);
+var__main_n = ((var__main_n==""?0:Double.Parse(var__main_n, b4p.cul))-1).ToString(b4p.cul);
 
  // The loader check reruns on every tick, so removing the storage card mid-countdown clears
  // AutoBootAndroid. Passing "0" also stops the timer and hides the progress bar in that case.
@@ -708,12 +700,12 @@ if (LCompareEqual(var__main_n, "0")) {
 
   __main_reg.RootKey(2147483649U);
 
-  var__local_androidboot = (__main_reg.GetInt(var__main_key, "AutoBootAndroid")).ToString(b4p.cul);
+  var__local_androidboot = __main_reg.GetInt(var__main_key, "AutoBootAndroid").ToString(b4p.cul);
 
   // The progress image name is built as "runcc_progress-0" plus the count, so 3 gives
   // "runcc_progress-03.bmp" and 0 gives "runcc_progress-00.bmp". Counts of 10 or more would
   // produce a three-digit name such as "runcc_progress-010.bmp".
-  __main_imageprogress.MyBitmap = Other.GetBitmapFromString(((b4pdir + "\\runcc_progress-0") + var__main_n) + ".bmp");
+  __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_n + ".bmp");
 
 if (LCompareEqual(var__local_androidboot, "1")) {
 
@@ -735,7 +727,7 @@ else {
 
    // The same "-0" prefix is used for every count from 9 to 1, e.g. 9 gives
    // "runcc_progress-09.bmp".
-   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(((b4pdir + "\\runcc_progress-0") + var__main_n) + ".bmp");
+   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_n + ".bmp");
 }
 
  return "";
@@ -751,7 +743,7 @@ else {
 string __main_btnbootandroid_click() {
 try {
 
- __main_imageprogress.Visible = bool.Parse("false".ToLower(b4p.cul));
+ __main_imageprogress.Visible = false;
 
  __main_androidexistcheck("0");
 
@@ -798,7 +790,7 @@ try {
 string __main_btnbootwindows_click() {
 try {
 
- __main_imageprogress.Visible = bool.Parse("false".ToLower(b4p.cul));
+ __main_imageprogress.Visible = false;
 
  __main_bootwindows();
 
@@ -822,7 +814,7 @@ string __main_bootwindows() {
 try {
  __main_ofrm.SetProperty("TopMost", "false");
 
- __main_timer1.Enabled = bool.Parse("false".ToLower(b4p.cul));
+ __main_timer1.Enabled = false;
 
  __main_labelstatus.Text = "Booting Windows";
  return "";
@@ -910,7 +902,7 @@ __main_formdualboot = new Dbasic.EnhancedControls.CEnhancedForm(this);
 __main_formdualboot.name = "__main_formdualboot";
 __main_formdualboot.Text = "";
 __main_formdualboot.BackColor = Color.FromArgb(-2302756);
-__main_formdualboot.graphics.FillRectangle((Brush)(new System.Drawing.SolidBrush(__main_formdualboot.BackColor)), (float)0, (float)0, (float)__main_formdualboot.Width, (float)__main_formdualboot.Height);
+__main_formdualboot.graphics.FillRectangle(new System.Drawing.SolidBrush(__main_formdualboot.BackColor), 0, 0, __main_formdualboot.Width, __main_formdualboot.Height);
 __main_formdualboot.AddEvents();
 htControls.Add("__main_formdualboot", __main_formdualboot);
 __main_labelversion = new Dbasic.EnhancedControls.CEnhancedLabel(this);
@@ -925,7 +917,7 @@ __main_labelversion.ForeColor = Color.FromArgb(-16777216);
 __main_labelversion.Enabled = true;
 __main_labelversion.Visible = true;
 __main_labelversion.Transparent = true;
-__main_labelversion.Font = new System.Drawing.Font(__main_labelversion.Font.Name, (float)8, __main_labelversion.Font.Style);
+__main_labelversion.Font = new System.Drawing.Font(__main_labelversion.Font.Name, 8, __main_labelversion.Font.Style);
 __main_formdualboot.Controls.Add(__main_labelversion);
 htControls.Add("__main_labelversion", __main_labelversion);
 __main_imgandroiddisable = new Dbasic.EnhancedControls.CEnhancedImage(this);
@@ -1006,7 +998,7 @@ __main_btnfastboot.imageMode = "cCenterImage";
 __main_btnfastboot.Transparent = true;
 __main_btnfastboot.Enabled = true;
 __main_btnfastboot.Visible = true;
-__main_btnfastboot.Font = new System.Drawing.Font(__main_btnfastboot.Font.Name, (float)9, __main_btnfastboot.Font.Style);
+__main_btnfastboot.Font = new System.Drawing.Font(__main_btnfastboot.Font.Name, 9, __main_btnfastboot.Font.Style);
 __main_btnfastboot.AddEvents();
 __main_formdualboot.Controls.Add(__main_btnfastboot);
 htControls.Add("__main_btnfastboot", __main_btnfastboot);
@@ -1023,7 +1015,7 @@ __main_btnautoboot.imageMode = "cCenterImage";
 __main_btnautoboot.Transparent = true;
 __main_btnautoboot.Enabled = true;
 __main_btnautoboot.Visible = true;
-__main_btnautoboot.Font = new System.Drawing.Font(__main_btnautoboot.Font.Name, (float)9, __main_btnautoboot.Font.Style);
+__main_btnautoboot.Font = new System.Drawing.Font(__main_btnautoboot.Font.Name, 9, __main_btnautoboot.Font.Style);
 __main_btnautoboot.AddEvents();
 __main_formdualboot.Controls.Add(__main_btnautoboot);
 htControls.Add("__main_btnautoboot", __main_btnautoboot);
@@ -1040,7 +1032,7 @@ __main_btnautoandroid.imageMode = "cCenterImage";
 __main_btnautoandroid.Transparent = true;
 __main_btnautoandroid.Enabled = true;
 __main_btnautoandroid.Visible = true;
-__main_btnautoandroid.Font = new System.Drawing.Font(__main_btnautoandroid.Font.Name, (float)9, __main_btnautoandroid.Font.Style);
+__main_btnautoandroid.Font = new System.Drawing.Font(__main_btnautoandroid.Font.Name, 9, __main_btnautoandroid.Font.Style);
 __main_btnautoandroid.AddEvents();
 __main_formdualboot.Controls.Add(__main_btnautoandroid);
 htControls.Add("__main_btnautoandroid", __main_btnautoandroid);
@@ -1070,7 +1062,7 @@ __main_btnbootandroid.imageMode = "cCenterImage";
 __main_btnbootandroid.Transparent = true;
 __main_btnbootandroid.Enabled = true;
 __main_btnbootandroid.Visible = true;
-__main_btnbootandroid.Font = new System.Drawing.Font(__main_btnbootandroid.Font.Name, (float)9, __main_btnbootandroid.Font.Style);
+__main_btnbootandroid.Font = new System.Drawing.Font(__main_btnbootandroid.Font.Name, 9, __main_btnbootandroid.Font.Style);
 __main_btnbootandroid.AddEvents();
 __main_formdualboot.Controls.Add(__main_btnbootandroid);
 htControls.Add("__main_btnbootandroid", __main_btnbootandroid);
@@ -1087,7 +1079,7 @@ __main_btnbootwindows.imageMode = "cCenterImage";
 __main_btnbootwindows.Transparent = true;
 __main_btnbootwindows.Enabled = true;
 __main_btnbootwindows.Visible = true;
-__main_btnbootwindows.Font = new System.Drawing.Font(__main_btnbootwindows.Font.Name, (float)9, __main_btnbootwindows.Font.Style);
+__main_btnbootwindows.Font = new System.Drawing.Font(__main_btnbootwindows.Font.Name, 9, __main_btnbootwindows.Font.Style);
 __main_btnbootwindows.AddEvents();
 __main_formdualboot.Controls.Add(__main_btnbootwindows);
 htControls.Add("__main_btnbootwindows", __main_btnbootwindows);
@@ -1103,7 +1095,7 @@ __main_labelstatus.ForeColor = Color.FromArgb(-16777216);
 __main_labelstatus.Enabled = true;
 __main_labelstatus.Visible = true;
 __main_labelstatus.Transparent = true;
-__main_labelstatus.Font = new System.Drawing.Font(__main_labelstatus.Font.Name, (float)12, __main_labelstatus.Font.Style);
+__main_labelstatus.Font = new System.Drawing.Font(__main_labelstatus.Font.Name, 12, __main_labelstatus.Font.Style);
 __main_formdualboot.Controls.Add(__main_labelstatus);
 htControls.Add("__main_labelstatus", __main_labelstatus);
 __main_timer1 = new Dbasic.EnhancedControls.CEnhancedTimer(this);
@@ -1125,7 +1117,7 @@ __main_btnautowindows.imageMode = "cCenterImage";
 __main_btnautowindows.Transparent = true;
 __main_btnautowindows.Enabled = true;
 __main_btnautowindows.Visible = true;
-__main_btnautowindows.Font = new System.Drawing.Font(__main_btnautowindows.Font.Name, (float)9, __main_btnautowindows.Font.Style);
+__main_btnautowindows.Font = new System.Drawing.Font(__main_btnautowindows.Font.Name, 9, __main_btnautowindows.Font.Style);
 __main_btnautowindows.AddEvents();
 __main_formdualboot.Controls.Add(__main_btnautowindows);
 htControls.Add("__main_btnautowindows", __main_btnautowindows);
