@@ -76,7 +76,7 @@ public class b4p {
  string var__main_androidcheck = "";
  string var__main_keysdmemory = "";
  string var__main_key = "";
- string var__main_n = "";
+ string var__main_countdown = "";
 
 	 public b4p(string[] args) {
 		try {
@@ -175,7 +175,7 @@ if (shownForm!=null) Application.Run((Form)shownForm);
 
 var__main_androidcheck = "0";
 
-var__main_n = "10";
+var__main_countdown = "10";
 
 var__main_key = "Software\\CyvoVik\\DualBOOT";
 
@@ -462,7 +462,7 @@ if (LCompareEqual(var__local_fastboot, "1")) {
 
   // Fast boot shortens the countdown from the default of 10 set in _globals to 3. _globals must
   // run before app_start, or this value would be overwritten.
-  var__main_n = "3";
+  var__main_countdown = "3";
 }
 else { 
 
@@ -503,13 +503,13 @@ if (LCompareEqual(var__local_autoboot, "1")) {
   // At start the count is either "10" or "3". Only "3" gets the extra "0" so the name reads
   // "runcc_progress-03.bmp". The else branch gives "runcc_progress-10.bmp", because 10 is already
   // two digits.
-  if (LCompareEqual(var__main_n, "3")) {
+  if (LCompareEqual(var__main_countdown, "3")) {
 
-   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_n + ".bmp");
+   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_countdown + ".bmp");
 }
 else { 
 
-   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-" + var__main_n + ".bmp");
+   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-" + var__main_countdown + ".bmp");
 }
 
   __main_imageprogress.Visible = true;
@@ -688,7 +688,7 @@ string var__local_androidboot = "";
 
 // The countdown value is held as a string; an empty value counts as 0, so one tick from empty
 // yields "-1", which never matches "0", and the countdown never fires.
-var__main_n = ((var__main_n==""?0:Double.Parse(var__main_n, b4p.cul))-1).ToString(b4p.cul);
+var__main_countdown = ((var__main_countdown==""?0:Double.Parse(var__main_countdown, b4p.cul))-1).ToString(b4p.cul);
 
  // The loader check reruns on every tick, so removing the storage card mid-countdown clears
  // AutoBootAndroid. Passing "0" also stops the timer and hides the progress bar in that case.
@@ -696,7 +696,7 @@ var__main_n = ((var__main_n==""?0:Double.Parse(var__main_n, b4p.cul))-1).ToStrin
 
 // Boot happens only when the count reaches exactly "0". Starting at 10 (normal) or 3 (fast boot)
 // with 1000 ms ticks, this gives roughly ten or three seconds before booting.
-if (LCompareEqual(var__main_n, "0")) {
+if (LCompareEqual(var__main_countdown, "0")) {
 
   __main_reg.RootKey(2147483649U);
 
@@ -705,7 +705,7 @@ if (LCompareEqual(var__main_n, "0")) {
   // The progress image name is built as "runcc_progress-0" plus the count, so 3 gives
   // "runcc_progress-03.bmp" and 0 gives "runcc_progress-00.bmp". Counts of 10 or more would
   // produce a three-digit name such as "runcc_progress-010.bmp".
-  __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_n + ".bmp");
+  __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_countdown + ".bmp");
 
 if (LCompareEqual(var__local_androidboot, "1")) {
 
@@ -727,7 +727,7 @@ else {
 
    // The same "-0" prefix is used for every count from 9 to 1, e.g. 9 gives
    // "runcc_progress-09.bmp".
-   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_n + ".bmp");
+   __main_imageprogress.MyBitmap = Other.GetBitmapFromString(b4pdir + "\\runcc_progress-0" + var__main_countdown + ".bmp");
 }
 
  return "";
