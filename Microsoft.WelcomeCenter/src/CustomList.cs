@@ -98,7 +98,7 @@ namespace Microsoft.WelcomeCenter
 
             // Text width is the control width less the scrollbar, the 32-pixel icon, the 5-pixel
             // icon offset and the text offset, then cut to 90%.
-            Int32 stringMaxLength = this.Size.Width - ScrollBar.Width - 32 - 5 - TEXT_OFFSETX;
+            Int32 stringMaxLength = this.Size.Width - ScrollBar.Width - IMG_W - IMG_OFFSETX - TEXT_OFFSETX;
             stringMaxLength = (stringMaxLength * 9) / 10;
 
             // get the font size first
@@ -110,11 +110,10 @@ namespace Microsoft.WelcomeCenter
             
             foreach (ListItem item in Items)
             {
-				SizeF sizeshort = g.MeasureString(item.Title, textFont);
-                Int32 strCurrLength = (Int32)sizeshort.Width;
+				SizeF titleSize = g.MeasureString(item.Title, textFont);
+                Int32 strCurrLength = (Int32)titleSize.Width;
 
-                SizeF sheight = g.MeasureString(item.Title, textFont);
-                Int32 fontHeightSingle = (Int32)sheight.Height;
+                Int32 fontHeightSingle = (Int32)titleSize.Height;
 
                 if (fontHeightSingle > fontHeight)
                 {
@@ -161,8 +160,6 @@ namespace Microsoft.WelcomeCenter
                 fontHeight = CalcFontSize(longestString, tallestString, stringMaxLength, 20);
             }
 
-            // The width computed here is never read afterwards; only textHeight is kept.
-            longestStringLength = (Int32)g.MeasureString(longestString, textFont).Width;
             g.Dispose();
             textHeight = fontHeight;
         }
@@ -363,33 +360,33 @@ namespace Microsoft.WelcomeCenter
                         Int32 hIdealWidth = rect.Width - ScrollBar.Width - IMG_W - IMG_OFFSETX - TEXT_OFFSETX;
 
                         // calc text start
-                        Int32 hDraw = 0;
+                        Int32 vDraw = 0;
                         // Text too wide for one line starts a full text height above the middle so
                         // two lines fit; otherwise one line is centered.
-                        Int32 vDraw3 = y + ItemHeight / 2 - textHeight;
-                        Int32 vDraw2 = y + ItemHeight / 2 - textHeight / 2;
+                        Int32 vDrawTwoLines = y + ItemHeight / 2 - textHeight;
+                        Int32 vDrawOneLine = y + ItemHeight / 2 - textHeight / 2;
                         Int32 vDrawHeight = 0;
                         
                         // What happens if the width of this string is greater than width of the control? we need wordwrap
                         // first, measure the width using the font
                         if (hIdealWidth <= g.MeasureString(dataItem.Title, textFont).Width)
                         {
-                            hDraw = vDraw3;
-                            vDrawHeight = (ItemHeight - (vDraw3 - y));
+                            vDraw = vDrawTwoLines;
+                            vDrawHeight = (ItemHeight - (vDrawTwoLines - y));
                         }
                         else
                         {
-                            hDraw = vDraw2;
-                            vDrawHeight = (ItemHeight - (vDraw2 - y));
+                            vDraw = vDrawOneLine;
+                            vDrawHeight = (ItemHeight - (vDrawOneLine - y));
                         }
                         g.DrawString(dataItem.Title, textFont, brush, 
                             new RectangleF(IMG_OFFSETX + IMG_W + TEXT_OFFSETX, 
-                            hDraw, hIdealWidth, vDrawHeight));
+                            vDraw, hIdealWidth, vDrawHeight));
 
                         y += ItemHeight;
                 }
 	        } 
-            finally { if (g != null) ((IDisposable)g).Dispose(); imgAttrs.Dispose(); }
+            finally { if (g != null) g.Dispose(); imgAttrs.Dispose(); }
 	        // Important: all painting to Buffer is finished. Now it needs to be written
 	        // to the actual window client rect, using top-most Graphics object, e
 	        e.Graphics.DrawImage(Buffer, 0, 0); // blt it back to the client origin
@@ -406,9 +403,9 @@ namespace Microsoft.WelcomeCenter
             Items.Clear();
             foreach (TutorialEntry data in tutorialList.Values)
             {
-                ListItem wwvData = new ListItem(data.Name, data.ImageIndex);
-                wwvData.Tag = data;
-                Items.Add(wwvData);
+                ListItem item = new ListItem(data.Name, data.ImageIndex);
+                item.Tag = data;
+                Items.Add(item);
             }
             // Fonts are sized before the scrollbar and selection are set up, because EnsureVisible
             // repaints.

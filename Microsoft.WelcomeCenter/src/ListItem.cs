@@ -40,10 +40,10 @@ namespace Microsoft.WelcomeCenter
         /// The icon index is not checked here; the painter skips the icon when it falls outside the
         /// image list, so -1 means no icon.
         /// </summary>
-        public ListItem(string t, int index)
+        public ListItem(string title, int index)
         {
             icon = index;
-            title = t;
+            this.title = title;
         }
     }
 }

@@ -24,9 +24,9 @@ namespace Microsoft.WelcomeCenter
             get { return imageIndex; }
         }
 
-        public TutorialEntry(string n, int index)
+        public TutorialEntry(string name, int index)
         {
-            name = n;
+            this.name = name;
             imageIndex = index;
         }
     }
